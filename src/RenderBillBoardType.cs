@@ -1,0 +1,10 @@
+using System.Collections; using System.Collections.Generic; using UnityEngine;
+
+/// <summary>
+/// Billboard orientation modes.
+/// </summary>
+public enum RenderBillBoardType {
+	Normal,
+	Horizontal,
+	Vertical,
+};
