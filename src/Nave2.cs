@@ -1,0 +1,106 @@
+using UnityEngine;
+
+/// <summary>
+/// Ship menu. azar picks one part and one colour for each group of the player's ship and records
+/// them in manager; letsGo shows what manager records and, for a new ship, starts the player over.
+/// </summary>
+public class Nave2 : MonoBehaviour
+{
+    public manager manager;
+    public Jugador player;
+    public Character car;
+    public GameObject UI;
+    public GameObject[] piezasVid;
+    public GameObject[] vidrio;
+    public Material[] vidrios;
+
+    public GameObject[] piezasAla;
+
+    public GameObject[] piezasCanon;
+
+    public GameObject[] cuerpo;
+    public Material[] cuerpos;
+
+    public GameObject[] piezasThr;
+    public GameObject[] thrust;
+    public Material[] thrusts;
+    public GameObject[] piezasDet;
+    public GameObject[] detail;
+    public Material[] details;
+
+    public void azar()
+    {
+        manager.vidrCol = Random.Range(0, vidrios.Length);
+        manager.mainCol = Random.Range(0, cuerpos.Length);
+        manager.thrCol = Random.Range(0, thrusts.Length);
+        manager.detaCol = Random.Range(0, details.Length);
+        manager.vidr = Random.Range(0, piezasVid.Length);
+        manager.al = Random.Range(0, piezasAla.Length);
+        manager.thru = Random.Range(0, piezasThr.Length);
+        manager.deta = Random.Range(0, piezasDet.Length);
+        manager.cano = Random.Range(0, piezasCanon.Length);
+        muestra();
+    }
+
+    public void letsGo()
+    {
+        muestra();
+        // A new ship (after niuShip, or with no save yet) starts over with the stats of its parts;
+        // a loaded ship keeps what was loaded.
+        if (manager.restart || !manager.save)
+        {
+            player.restart();
+            player.lvlRestart();
+            car.vida = 0;
+            car.movimiento = 0;
+            car.dano = 0;
+            car.inventario = 0;
+            car.tenacidad = 0;
+            car.carisma = 0;
+            car.radar = 0;
+            car.iman = 0;
+            car.boost = 0;
+            piezasVid[manager.vidr].GetComponent<Pieza>().Activame2();
+            piezasAla[manager.al].GetComponent<Pieza>().Activame2();
+            piezasCanon[manager.cano].GetComponent<Pieza>().Activame2();
+            piezasThr[manager.thru].GetComponent<Pieza>().Activame2();
+            piezasDet[manager.deta].GetComponent<Pieza>().Activame2();
+            player.vida = player.vidaMax;
+            player.dinero = manager.moneyLeft;
+            if (manager.extra)
+            {
+                player.puntos += manager.extraSP;
+            }
+            manager.restart = false;
+        }
+    }
+
+    void muestra()
+    {
+        colorea(vidrio, vidrios[manager.vidrCol]);
+        colorea(cuerpo, cuerpos[manager.mainCol]);
+        colorea(thrust, thrusts[manager.thrCol]);
+        colorea(detail, details[manager.detaCol]);
+        elige(piezasVid, manager.vidr);
+        elige(piezasAla, manager.al);
+        elige(piezasCanon, manager.cano);
+        elige(piezasThr, manager.thru);
+        elige(piezasDet, manager.deta);
+    }
+
+    void colorea(GameObject[] grupo, Material material)
+    {
+        for (int i = 0; i < grupo.Length; i++)
+        {
+            grupo[i].GetComponent<MeshRenderer>().material = material;
+        }
+    }
+
+    void elige(GameObject[] piezas, int cual)
+    {
+        for (int i = 0; i < piezas.Length; i++)
+        {
+            piezas[i].SetActive(i == cual);
+        }
+    }
+}
