@@ -295,7 +295,7 @@ public class Character : MonoBehaviour {
         dano = 0;
         // The radar, magnet and boost points are refunded by count, and their player state is then
         // reset to fixed values instead of being subtracted step by step. Radar range goes back to
-        // 10 and the magnet time to 0.
+        // 10 and the magnet time to 0; the magnet distance each point gave is taken back.
         for (int i = 0; i < radar; i++)
         {
             player.puntos += 1;
@@ -303,6 +303,7 @@ public class Character : MonoBehaviour {
         for (int i = 0; i < iman; i++)
         {
             player.puntos += 1;
+            player.distIm -= 2f;
         }
         for (int i = 0; i < boost; i++)
         {

@@ -191,19 +191,16 @@ public class Enemigo : MonoBehaviour {
         stop = Random.Range(10, 20);
         dispMin = Random.Range(1000, 1200);
         dispMax = Random.Range(dispMin, dispMin + 700);
-        // run is computed while vidaMax still holds its earlier value, before vidaMax is set just
-        // below.
-        run = Random.Range(vidaMax / 5, vidaMax / 4);
         agent.speed = vel;
-        // vidaMax records health before the espera halving below, so a halved ship starts at about
-        // 50% and already shows damage effects.
-        vidaMax = vida;
         if (!menu)
             if (jugador.GetComponent<Jugador>().espera == .5)
             {
                 vida = vida - (int)(vida * .5f);
                 dano = dano - (int)(dano * .5f);
             }
+        // vidaMax is the health the ship starts with, after any halving, and run is taken from it.
+        vidaMax = vida;
+        run = Random.Range(vidaMax / 5, vidaMax / 4);
     }
 
     // Update is called once per frame

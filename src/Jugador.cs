@@ -318,7 +318,7 @@ public class Jugador : MonoBehaviour
 
     IEnumerator atarashiShip()
     {
-        // Hands the remaining money to manager before the new ship is created. With SP set, 200
+        // Hands the remaining money to manager before the new ship is created. With SP set, 250
         // credits are deducted for each extra SP chosen.
         manager.extra = SP;
         ded.SetActive(false);
@@ -328,7 +328,7 @@ public class Jugador : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (SP)
         {
-            manager.moneyLeft = dinero - (int) returnMySp * 200;
+            manager.moneyLeft = dinero - (int) returnMySp * 250;
         }
         else
         {

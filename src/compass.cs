@@ -32,6 +32,7 @@ public class compass : MonoBehaviour
         }
         if (manager.sectorActual == 0 || sector)
         {
+            flecha.SetActive(true);
             transform.LookAt(target.transform);
         }
         else

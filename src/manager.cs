@@ -384,7 +384,7 @@ public class manager : MonoBehaviour
         // Kept alive across scene loads so its data survives the move between menu and sectors.
         DontDestroyOnLoad(this.gameObject);
         loadMe();
-        vist = PlayerPrefs.GetInt("visto");
+        vist = PlayerPrefs.GetInt("vist");
         saveMe = PlayerPrefs.GetInt("guarda");
         if (saveMe == 0)
         {
@@ -402,12 +402,8 @@ public class manager : MonoBehaviour
         {
             visto = true;
         }
-        // vist is always set to 1 here, so visto always ends up true.
+        // vist becomes 1 only after visto is read, so the next save records this viewing.
         vist = 1;
-        if (vist != 0)
-        {
-            visto = true;
-        }
         // solariumTop, dificultades and riqueza need at least as many entries as solarium.
         for (int i = 0; i < solarium.Length; i++)
         {

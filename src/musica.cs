@@ -23,12 +23,14 @@ public class musica : MonoBehaviour {
         if (loQue == "Menu"){
 			can = false;
 			inMenu = true;
+			StopAllCoroutines();
 			StartCoroutine(playMe());
 		}
 		if (loQue == "tierradenadie" || loQue == "sectores"){
 			// can stops sector-to-sector loads from restarting the track.
 			if(!can){
 				inMenu = false;
+				StopAllCoroutines();
 				StartCoroutine(playMe());
 				can = true;
 			}
@@ -41,8 +43,8 @@ public class musica : MonoBehaviour {
 	/// times array has to line up with its clip array.
 	/// </summary>
 	IEnumerator playMe(){
-		// Stop only halts clips started by PlayOneShot; a waiting playMe coroutine already running
-		// keeps going.
+		// Stop only halts clips started by PlayOneShot; OnLevelWasLoaded stops the waiting loop
+		// before it starts a new one.
 		repr.Stop();
 		if(inMenu){
 			int random = Random.Range(0, menu.Length);

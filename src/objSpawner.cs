@@ -185,7 +185,6 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 		for(int i = 0; i < cants.Length; i++){
 			cants[i] = 0;
 		}
-		// Group D has no 7-9 branch, so at that richness only groups A to C get asteroids.
 		for(int i = 0; i < sectD.Length; i++){
 			if(manager.riqueza[manager.sectorActual] < 5){
 				int myRandom = Random.Range(0, 100);
@@ -205,6 +204,17 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesM[mat]){
+						GameObject ast = Instantiate(objetos[random], sectD[i].GetComponent<Transform>().position, sectD[i].GetComponent<Transform>().rotation);
+						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
+						cants[mat] += random;
+						tope[mat] += 1;
+					}
+				
+			}
+			if(manager.riqueza[manager.sectorActual] > 6 && manager.riqueza[manager.sectorActual] < 10){
+					random = Random.Range(0, objetos.Length);
+					mat = Random.Range(0, 7);
+					if(cants[mat] <= topesA[mat]){
 						GameObject ast = Instantiate(objetos[random], sectD[i].GetComponent<Transform>().position, sectD[i].GetComponent<Transform>().rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;

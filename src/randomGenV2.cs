@@ -28,9 +28,9 @@ using UnityEngine; using System.Collections; public class randomGenV2 : MonoBeha
 		// Each cap grows by either 0 or the full richness, at random.
 		for (int i = 0; i < limites.Length; i++) { limites[i] += Random.Range(0, 2) * dific; }
 		for(int i = 0; i < spawns.Length; i++){
+			// Placing stops once no free point is left; otherwise this loops until it finds one.
+			if(System.Array.IndexOf(spawnCheck, false) < 0){ break; }
 			int dest = Random.Range(0, spawns.Length);
-			// This loops until it finds a free point. Because blocked points plus spawns can't
-			// exceed the point count, it relies on the earlier blocking to keep some free.
 			while(spawnCheck[dest] == true){ dest = Random.Range(0, spawns.Length); }
 			random = Random.Range(0, objetos.Length);
 			int mat = Random.Range(0, 7);

@@ -112,6 +112,11 @@ namespace UnityEngine
             if (!c.done) Host.coroutines.Add(c);
             return c;
         }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine c in Host.coroutines) if (ReferenceEquals(c.owner, this)) c.done = true;
+        }
     }
 
     public class YieldInstruction { }
