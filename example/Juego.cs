@@ -488,10 +488,11 @@ public static class Juego
                 break;
             case "press":
             case "hold":
-                KeyCode tecla = Enum.Parse<KeyCode>(p[1]);
-                Host.Hold(tecla);
+                // Keys held together are joined by '+', e.g. LeftShift+W.
+                KeyCode[] teclas = p[1].Split('+').Select(Enum.Parse<KeyCode>).ToArray();
+                Array.ForEach(teclas, Host.Hold);
                 if (p[0] == "hold") Host.Run(Numero(p[2])); else Host.Frame();
-                Host.Release(tecla);
+                Array.ForEach(teclas, Host.Release);
                 Host.Frame();
                 break;
             case "click":

@@ -39,6 +39,16 @@ public class Nave2 : MonoBehaviour
         manager.thru = Random.Range(0, piezasThr.Length);
         manager.deta = Random.Range(0, piezasDet.Length);
         manager.cano = Random.Range(0, piezasCanon.Length);
+        // Written where loadMe reads them back, so the ship chosen here is the one that is saved.
+        PlayerPrefs.SetInt("vidrCol", manager.vidrCol);
+        PlayerPrefs.SetInt("mainCol", manager.mainCol);
+        PlayerPrefs.SetInt("thrCol", manager.thrCol);
+        PlayerPrefs.SetInt("detaCol", manager.detaCol);
+        PlayerPrefs.SetInt("vidr", manager.vidr);
+        PlayerPrefs.SetInt("al", manager.al);
+        PlayerPrefs.SetInt("thru", manager.thru);
+        PlayerPrefs.SetInt("deta", manager.deta);
+        PlayerPrefs.SetInt("cano", manager.cano);
         muestra();
     }
 
