@@ -455,7 +455,7 @@ public static class Juego
         Enemigo(0, 40, false);
         Puntos("Nada", "Nada", -40, 40, 40, 40, 40, -40, -40, -40);
         Puntos("run", "run", -60, 0, 60, 0);
-        Obj("compass sector").AddComponent<compass>().sector = true;
+        Obj("compass sector", null, 10, -10).AddComponent<compass>().sector = true;
 
         objSpawner spawner = Obj("objSpawner").AddComponent<objSpawner>();
         spawner.sectA = Transforms(Puntos("A", "Untagged", -20, 20, -30, 20, -20, 30));
