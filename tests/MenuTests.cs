@@ -83,7 +83,7 @@ public class MenuTests : Partida
         Jugar("click moreHP");
         Nave.vida = 50;
         Nave.GetComponent<Inventario>().cantidad[3] = 7;
-        int[] partes = { Manager.vidr, Manager.al, Manager.cano, Manager.thru, Manager.deta, Manager.vidrCol, Manager.mainCol, Manager.thrCol, Manager.detaCol };
+        string nave = Nave2Visible();
         Jugar("press Escape", "click salte", "wait 1");
 
         Reiniciar();
@@ -99,10 +99,18 @@ public class MenuTests : Partida
         Assert.Equal(1, Juego.camaraB.GetComponent<Character>().vida);
         Assert.Equal(7, Nave.GetComponent<Inventario>().cantidad[3]);
         Assert.Equal(7, Nave.GetComponent<Inventario>().tots);
-        Assert.Equal(partes, new[] { Manager.vidr, Manager.al, Manager.cano, Manager.thru, Manager.deta, Manager.vidrCol, Manager.mainCol, Manager.thrCol, Manager.detaCol });
+        Assert.Equal(nave, Nave2Visible());
+    }
+
+    /// <summary>
+    /// The ship as it shows: the part on in each group and the material of each colour group.
+    /// </summary>
+    static string Nave2Visible()
+    {
         Nave2 menu = Manager.menuNave.GetComponent<Nave2>();
-        Assert.True(menu.piezasCanon[Manager.cano].activeSelf);
-        Assert.Same(menu.cuerpos[Manager.mainCol], menu.cuerpo[0].GetComponent<MeshRenderer>().material);
+        var partes = new[] { menu.piezasVid, menu.piezasAla, menu.piezasCanon, menu.piezasThr, menu.piezasDet }.Select(g => g.Single(p => p.activeSelf).name);
+        var colores = new[] { menu.vidrio, menu.cuerpo, menu.thrust, menu.detail }.Select(g => g[0].GetComponent<MeshRenderer>().material.name);
+        return string.Join(" ", partes.Concat(colores));
     }
 
     [Fact]

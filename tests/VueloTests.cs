@@ -135,6 +135,12 @@ public class VueloTests : Partida
         Assert.True(Vector3.Distance(e.transform.position, Nave.transform.position) < 24.5f);
         Jugar("wait 8");
         Assert.NotNull(GameObject.Find("Bala enemiga(Clone)"));
+
+        e.transform.position = new Vector3(0, 0, 150);
+        GameObject[] nada = GameObject.FindGameObjectsWithTag("Nada");
+        float[] antes = nada.Select(n => Vector3.Distance(n.transform.position, e.transform.position)).ToArray();
+        Jugar("wait 1");
+        Assert.Contains(Enumerable.Range(0, nada.Length), i => Vector3.Distance(nada[i].transform.position, e.transform.position) < antes[i] - 1);
     }
 
     [Fact]
