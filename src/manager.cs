@@ -308,6 +308,8 @@ public class manager : MonoBehaviour
 
     public void stato()
     {
+        // A new game starts a new ship even when a save exists; Continue is what loads it.
+        restart = true;
         player.SetActive(true);
         camara.SetActive(true);
         SceneManager.LoadScene("jugador");

@@ -74,6 +74,19 @@ public class MenuTests : Partida
     }
 
     [Fact]
+    public void NewGameAfterASaveStartsOver()
+    {
+        NuevaPartida();
+        Nave.dinero = 700;
+        Nave.nivel = 3;
+        Jugar("press Escape", "click salte", "wait 1");
+        Reiniciar();
+        NuevaPartida();
+        Assert.Equal(0, Nave.dinero);
+        Assert.Equal(0, Nave.nivel);
+    }
+
+    [Fact]
     public void ContinueBringsBackWhatWasSaved()
     {
         Jugar("wait 4", "click NG", "wait 1", "click azar", "click carga", "wait 1");
