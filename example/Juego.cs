@@ -501,6 +501,7 @@ public static class Juego
             case "set":
                 GameObject objeto = Host.Active.FirstOrDefault(g => g.name == p[1] && (g.GetComponent<Toggle>() != null || g.GetComponent<Scrollbar>() != null));
                 if (objeto == null) Console.WriteLine("no active toggle or scrollbar named " + p[1]);
+                else if (!(objeto.GetComponent<Toggle>()?.interactable ?? objeto.GetComponent<Scrollbar>().interactable)) Console.WriteLine(p[1] + " is not interactable");
                 else if (objeto.GetComponent<Toggle>() != null) objeto.GetComponent<Toggle>().isOn = bool.Parse(p[2]);
                 else objeto.GetComponent<Scrollbar>().value = Numero(p[2]);
                 break;

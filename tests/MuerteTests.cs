@@ -84,7 +84,7 @@ public class MuerteTests : Partida
         Nave.dinero = 900;
         Nave.nivel = 4;
         Muere();
-        Jugar("set SPTog true", "click halfSP true", "set returnSPCount 0.5", "wait 0.1");
+        Jugar("set SPTog true", "click halfSP true", "wait 0.1", "set returnSPCount 0.5", "wait 0.1");
         Assert.Equal("Extra SP: 2 x 500 Cr", Nave.SPReturn.text);
         Assert.True(Nave.ship.interactable);
         Jugar("set returnSPCount 1", "wait 0.1");
