@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Ship menu. azar picks one part and one colour for each group of the player's ship and records
-/// them in manager; letsGo shows what manager records and, for a new ship, starts the player over.
+/// them in manager; letsGo shows what manager records and gives the player the stats of that ship.
 /// </summary>
 public class Nave2 : MonoBehaviour
 {
@@ -55,11 +55,18 @@ public class Nave2 : MonoBehaviour
     public void letsGo()
     {
         muestra();
-        // A new ship (after niuShip, or with no save yet) starts over with the stats of its parts;
-        // a loaded ship keeps what was loaded.
+        // Every ship gets the stats of its shown parts; loadMe has taken back what the points of
+        // the ship before gave, so loading twice stacks nothing.
+        player.restart();
+        piezasVid[manager.vidr].GetComponent<Pieza>().Activame2();
+        piezasAla[manager.al].GetComponent<Pieza>().Activame2();
+        piezasCanon[manager.cano].GetComponent<Pieza>().Activame2();
+        piezasThr[manager.thru].GetComponent<Pieza>().Activame2();
+        piezasDet[manager.deta].GetComponent<Pieza>().Activame2();
+        // A new ship (after niuShip, or with no save yet) starts over with no points spent, away
+        // from any base.
         if (manager.restart || !manager.save)
         {
-            player.restart();
             player.lvlRestart();
             car.vida = 0;
             car.movimiento = 0;
@@ -70,18 +77,37 @@ public class Nave2 : MonoBehaviour
             car.radar = 0;
             car.iman = 0;
             car.boost = 0;
-            piezasVid[manager.vidr].GetComponent<Pieza>().Activame2();
-            piezasAla[manager.al].GetComponent<Pieza>().Activame2();
-            piezasCanon[manager.cano].GetComponent<Pieza>().Activame2();
-            piezasThr[manager.thru].GetComponent<Pieza>().Activame2();
-            piezasDet[manager.deta].GetComponent<Pieza>().Activame2();
             player.vida = player.vidaMax;
             player.dinero = manager.moneyLeft;
             if (manager.extra)
             {
                 player.puntos += manager.extraSP;
             }
+            car.GetComponent<Bases>().enBase = false;
             manager.restart = false;
+        }
+        // A loaded ship keeps its saved health, level and points, and gets what each spent point's
+        // more* gives; the radar range is the one loadMe sets.
+        else
+        {
+            player.vida = manager.vida;
+            player.vidaMax = manager.vidaMax;
+            player.exp = manager.exp;
+            player.expMax = manager.expMax;
+            player.nivel = manager.niv;
+            player.puntos = (int)manager.puntos;
+            player.dano += car.dano;
+            player.acel += car.movimiento * .05f;
+            player.velGiro += car.movimiento * .1f;
+            player.maxSpeed += car.movimiento * .1f;
+            car.inventory.tope += car.inventario * 5;
+            player.tenacidad += car.tenacidad * 2;
+            player.carisma += car.carisma;
+            player.radar = car.radar != 0;
+            player.iman = car.iman != 0;
+            player.distIm += car.iman * 2;
+            player.timeIman += car.iman;
+            player.canBoost = car.boost != 0;
         }
     }
 

@@ -142,6 +142,8 @@ public class manager : MonoBehaviour
     /// inventory become zero.
     /// </summary>
     public void loadMe(){
+        // Takes back what the points of the ship so far gave, before its counts are overwritten.
+        camaraB.GetComponent<Character>().redo();
 		// Twelve inventory slots; guarda writes the same twelve keys.
 		for (int i = 0; i < 12; i++)
         {

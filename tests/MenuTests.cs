@@ -92,11 +92,12 @@ public class MenuTests : Partida
         Jugar("wait 4", "click NG", "wait 1", "click azar", "click carga", "wait 1");
         Nave.dinero = 700;
         Nave.exp = 30;
-        Nave.puntos = 2;
-        Jugar("click moreHP");
+        Nave.puntos = 5;
+        Jugar("click moreHP", "click moreDMG", "click moreInv", "click moreIman");
         Nave.vida = 50;
         Nave.GetComponent<Inventario>().cantidad[3] = 7;
         string nave = Nave2Visible();
+        float[] stats = Stats();
         Jugar("press Escape", "click salte", "wait 1");
 
         Reiniciar();
@@ -113,6 +114,18 @@ public class MenuTests : Partida
         Assert.Equal(7, Nave.GetComponent<Inventario>().cantidad[3]);
         Assert.Equal(7, Nave.GetComponent<Inventario>().tots);
         Assert.Equal(nave, Nave2Visible());
+        Assert.Equal(stats, Stats());
+
+        Jugar("press Escape", "click gobacko", "wait 2", "click CN", "wait 1");
+        Assert.Equal(stats, Stats());
+    }
+
+    /// <summary>
+    /// What the parts and the spent points give: damage, max health, hold cap and the magnet.
+    /// </summary>
+    static float[] Stats()
+    {
+        return new[] { Nave.dano, Nave.vidaMax, Nave.GetComponent<Inventario>().tope, Nave.distIm, Nave.timeIman, Nave.iman ? 1 : 0 };
     }
 
     /// <summary>

@@ -81,6 +81,9 @@ public class MuerteTests : Partida
     public void ANewShipAfterDeathStartsOverWithTheMoneyLeftAndTheExtraPoints()
     {
         NuevaPartida();
+        float tope = Nave.GetComponent<Inventario>().tope;
+        Nave.puntos = 3;
+        Jugar("click moreBoost", "click moreIman", "click moreInv");
         Nave.dinero = 900;
         Nave.nivel = 4;
         Muere();
@@ -100,6 +103,13 @@ public class MuerteTests : Partida
         Assert.Equal(0, Nave.nivel);
         Assert.Equal(Nave.vidaMax, Nave.vida);
         Assert.Equal(0, Juego.camaraB.GetComponent<Character>().vida);
+        Assert.False(Nave.canBoost || Nave.iman || Nave.radar);
+        Assert.Equal(tope, Nave.GetComponent<Inventario>().tope);
+
+        Jugar("press Space");
+        Assert.Equal(1, Manager.disp);
+        Jugar("hold W 2", "press E", "wait 1.5");
+        Assert.Equal("tierradenadie", Host.Scene);
     }
 
     [Fact]

@@ -33,6 +33,21 @@ public class PanelesTests : Partida
     }
 
     [Fact]
+    public void RedoAfterContinueLeavesThePartsStats()
+    {
+        NuevaPartida();
+        float dano = Nave.dano, tope = Nave.GetComponent<Inventario>().tope;
+        Nave.puntos = 3;
+        Jugar("click moreDMG", "click moreInv", "click moreIman", "press Escape", "click salte", "wait 1");
+        Reiniciar();
+        Jugar("wait 4", "click CN", "wait 1", "click redo");
+        Assert.Equal(3, Nave.puntos);
+        Assert.Equal(dano, Nave.dano);
+        Assert.Equal(tope, Nave.GetComponent<Inventario>().tope);
+        Assert.Equal(0, Nave.distIm);
+    }
+
+    [Fact]
     public void EachStatStopsAtItsCapAndNeedsAPoint()
     {
         NuevaPartida();
