@@ -397,9 +397,6 @@ public class Enemigo : MonoBehaviour {
     {
         this.GetComponent<AudioSource>().pitch = Random.Range(.5f, 1f);
         this.GetComponent<AudioSource>().PlayOneShot(disparos[random]);
-        // Damage is recomputed on each shot as the player's vidaMax divided by 8 to 14, which
-        // overrides the value set in Start.
-        dano = jugador.GetComponent<Jugador>().vidaMax / Random.Range(8, 15);
         bala = GameObject.Instantiate(bullet, canon.position, canon.rotation);
         bala.GetComponent<Bala>().dano = (int)dano;
         bala.transform.LookAt(player);

@@ -45,10 +45,10 @@ public class Jugador : MonoBehaviour
         manager.camaraB.GetComponent<pasuMenu>().exitMe();
 
         // Unboosted speed and turn rate are captured before any boost changes them, so releasing
-        // boost can restore them. Example: maxSpeed 20 gives boostSpd 60 at start.
+        // boost can restore them. Example: maxSpeed 20 gives boostSpd 30, as each release does.
         spdNoBoost = maxSpeed;
         velGiroNoBoost = velGiro;
-        boostSpd = maxSpeed * 3;
+        boostSpd = maxSpeed * 1.5f;
         velGiroBoost = velGiro / 2;
 
         // Particle systems are cached once; Update only toggles and retunes them every frame.

@@ -363,8 +363,10 @@ public class manager : MonoBehaviour
         }
         fade.GetComponent<Animation>().Play("fullFade");
         fadeNave.GetComponent<Animation>().Play("fullFade");
-        // Time scale is restored so the one-second wait runs even if the game was paused.
+        // Time scale is restored so the one-second wait runs even if the game was paused, and the
+        // pause menu is left, so the next start is unpaused.
         Time.timeScale = 1f;
+        camaraB.GetComponent<pasuMenu>().es = false;
         yield return new WaitForSeconds(1f);
         player.GetComponent<Rigidbody>().drag = 100000;
         player.GetComponent<Rigidbody>().angularDrag = 100000;

@@ -137,5 +137,7 @@ public class PanelesTests : Partida
         Assert.Equal("Menu", Host.Scene);
         Assert.Equal(321, PlayerPrefs.GetInt("dinero"));
         Assert.Equal(1, PlayerPrefs.GetInt("guarda"));
+        Jugar("click CN", "wait 1", "press Escape");
+        Assert.Equal(0, Time.timeScale);
     }
 }

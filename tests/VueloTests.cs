@@ -39,8 +39,8 @@ public class VueloTests : Partida
         Jugar("hold LeftShift+W 3");
         Assert.True(Nave.player.velocity.magnitude <= 20.01f);
         Nave.puntos = 1;
-        Jugar("click moreBoost", "hold LeftShift+W 3");
-        Assert.True(Nave.player.velocity.magnitude > 21);
+        Jugar("click moreBoost", "hold LeftShift+W 5");
+        Assert.InRange(Nave.player.velocity.magnitude, 21, 30.01f);
         Jugar("wait 0.1");
         Assert.Equal(20, Nave.maxSpeed);
     }
@@ -144,7 +144,7 @@ public class VueloTests : Partida
     }
 
     [Fact]
-    public void EnemiesFleeAtAFifthOfTheirStartingHealthAndHealAtARunPoint()
+    public void EnemiesFleeAtAFifthHealAtARunPointAndHitHalfAgainstAFastGun()
     {
         Jugar("wait 4", "click NG", "wait 1", "click carga");
         Nave.espera = .5f;
@@ -160,6 +160,15 @@ public class VueloTests : Partida
         e.transform.position = GameObject.Find("run").transform.position;
         Jugar("wait 15");
         Assert.Equal(e.vidaMax, e.vida);
+
+        // Against a ship with espera .5 its bullets carry half its band's damage.
+        Delante(e, 12);
+        e.transform.LookAt(Nave.transform);
+        for (int i = 0; i < 100 && GameObject.Find("Bala enemiga(Clone)") == null; i++)
+        {
+            Jugar("wait 0.1");
+        }
+        Assert.InRange(Busca<Bala>("Bala enemiga(Clone)").dano, (int)(Nave.vidaMax / 15) / 2, Nave.vidaMax / 11 / 2 + 1);
     }
 
     [Fact]
