@@ -116,12 +116,13 @@ public static class Juego
     static void Partes(Component dueno, GameObject nave, Enemigo enemigo)
     {
         Type tipo = dueno.GetType();
+        Vector3 donde = nave.transform.position;
         foreach (string grupo in new[] { "piezasVid", "piezasAla", "piezasCanon", "piezasThr", "piezasDet" })
         {
             GameObject[] piezas = new GameObject[2];
             for (int i = 0; i < 2; i++)
             {
-                piezas[i] = Obj(grupo + "[" + i + "]", nave);
+                piezas[i] = Obj(grupo + "[" + i + "]", nave, donde.x, donde.z);
                 piezas[i].AddComponent<MeshRenderer>();
                 Pieza pieza = piezas[i].AddComponent<Pieza>();
                 pieza.player = jugador;
@@ -138,7 +139,7 @@ public static class Juego
         }
         foreach (string grupo in new[] { "vidrio", "cuerpo", "thrust", "detail" })
         {
-            GameObject pieza = Obj(grupo, nave);
+            GameObject pieza = Obj(grupo, nave, donde.x, donde.z);
             pieza.AddComponent<MeshRenderer>();
             tipo.GetField(grupo).SetValue(dueno, new[] { pieza });
             tipo.GetField(grupo + "s").SetValue(dueno, Materiales(tipo.Name + "." + grupo + "s", 3));
@@ -249,8 +250,8 @@ public static class Juego
         jugador.allTog = Con<Toggle>("allTog", muerte);
         jugador.lvlTog = Con<Toggle>("lvlTog", muerte);
         jugador.SPTog = Con<Toggle>("SPTog", muerte);
-        jugador.doMePls = Con<Button>("doMePls", muerte);
-        jugador.ship = Con<Button>("ship", muerte);
+        jugador.doMePls = Con<Button>("repairDead", muerte);
+        jugador.ship = Con<Button>("newShip", muerte);
         jugador.precioAll = Con<Text>("precioAll", muerte);
         jugador.precioLvl = Con<Text>("precioLvl", muerte);
         jugador.SPReturn = Con<Text>("SPReturn", muerte);
@@ -311,9 +312,9 @@ public static class Juego
         menus.inv = Obj("inventario", menus.todo);
         menus.skills = Obj("habilidades", menus.todo);
         menus.stats = Obj("misiones", menus.todo);
-        menus.i = Con<Button>("boton inventario", menus.todo);
-        menus.s = Con<Button>("boton habilidades", menus.todo);
-        menus.q = Con<Button>("boton misiones", menus.todo);
+        menus.i = Con<Button>("Inventario", menus.todo);
+        menus.s = Con<Button>("Skills", menus.todo);
+        menus.q = Con<Button>("Quests", menus.todo);
         menus.todo.SetActive(false);
         Rellenar(character);
         Rellenar(bases);
@@ -327,7 +328,8 @@ public static class Juego
         Partes(nave2, nave, null);
         Rellenar(nave2);
 
-        compass flecha = Obj("compass", hud).AddComponent<compass>();
+        // On screen the compass is over the ship.
+        compass flecha = Obj("compass", nave).AddComponent<compass>();
         flecha.flecha = Obj("flecha", flecha.gameObject);
 
         GameObject textoNivel = Obj("textoNivel", hud);
@@ -383,7 +385,7 @@ public static class Juego
         menu.gen = Con<Scrollbar>("general", menu.gameObject);
         menu.mus.value = 1;
         menu.gen.value = 1;
-        menu.cargar = Con<Button>("continuar", menu.gameObject);
+        menu.cargar = Con<Button>("CN", menu.gameObject);
         menu.fade = Con<Animation>("fade", menu.gameObject).gameObject;
         menu.play = Con<Animation>("jugar", menu.gameObject).gameObject;
         menu.opt = Con<Animation>("opciones", menu.gameObject).gameObject;
@@ -392,9 +394,17 @@ public static class Juego
         Enemigo(0, 20, true);
         Puntos("Nada", "Nada", -20, 20, 20, 20, 0, -20);
 
+        Generador(true, -30, 0, -20, 10, -10, 30, 0, 40, 10, 30, 20, 10, 30, 0, 20, -10, 0, -30, -20, -10);
+    }
+
+    /// <summary>
+    /// A randomGenV2 with its own points, given as x, z pairs: in the menu, or in a sector.
+    /// </summary>
+    static void Generador(bool menu, params float[] xz)
+    {
         randomGenV2 gen = Obj("randomGenV2").AddComponent<randomGenV2>();
-        gen.menu = true;
-        gen.spawns = Transforms(Puntos("spawn", "Untagged", -30, 0, -20, 10, -10, 30, 0, 40, 10, 30, 20, 10, 30, 0, 20, -10, 0, -30, -20, -10));
+        gen.menu = menu;
+        gen.spawns = Transforms(Puntos("spawn", "Untagged", xz));
         gen.spawnCheck = new bool[gen.spawns.Length];
         gen.objetos = new[] { asteroide, cumulo };
         gen.limites = Enumerable.Repeat(3, 7).ToArray();
@@ -440,6 +450,8 @@ public static class Juego
     static void TierraDeNadie()
     {
         Comunes();
+        Campo();
+        Generador(false, -50, 0, 50, 0, 0, 50, 0, -50, -40, 40, 40, 40, 40, -40, -40, -40, -50, 20, 50, -20);
         cambioNivel uno = Viaje(1, 0, 15);
         uno.tdn = true;
         uno.TDNS = Puntos("TDN 1", "Untagged", 0, 5);
@@ -452,11 +464,20 @@ public static class Juego
     {
         Comunes();
         Viaje(0, 0, 15);
-        Enemigo(0, 40, false);
+        // Half a unit off a whole number, so its range never equals its distance to the ship.
+        Enemigo(0, 40.5f, false);
         Puntos("Nada", "Nada", -40, 40, 40, 40, 40, -40, -40, -40);
         Puntos("run", "run", -60, 0, 60, 0);
         Obj("compass sector", null, 10, -10).AddComponent<compass>().sector = true;
 
+        Campo();
+    }
+
+    /// <summary>
+    /// A sector's objSpawner with its four groups of points.
+    /// </summary>
+    static void Campo()
+    {
         objSpawner spawner = Obj("objSpawner").AddComponent<objSpawner>();
         spawner.sectA = Transforms(Puntos("A", "Untagged", -20, 20, -30, 20, -20, 30));
         spawner.sectB = Transforms(Puntos("B", "Untagged", 20, 20, 30, 20, 20, 30));
@@ -512,6 +533,9 @@ public static class Juego
                 {
                     if (g.GetComponent<Text>() != null) Console.WriteLine(g.name + ": " + g.GetComponent<Text>().text);
                     if (g.GetComponent<Image>() != null) Console.WriteLine(g.name + ": " + g.GetComponent<Image>().fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
+                    // Each object that carries one of the game's own scripts, where it is.
+                    if (Host.ComponentsOf(g).Any(c => c is MonoBehaviour && c.GetType().Assembly == typeof(manager).Assembly && !(c is Outline)))
+                        Console.WriteLine(g.name + " at " + g.transform.position + (g.GetComponent<Enemigo>() != null ? " vida " + g.GetComponent<Enemigo>().vida : "") + (g.GetComponent<compass>() != null ? " facing " + g.transform.forward : ""));
                 }
                 break;
             default:
@@ -527,6 +551,12 @@ public static class Juego
 
     static void Click(string metodo, string argumento)
     {
+        // A button is named after the method it calls; a player can't press a disabled one.
+        if (Host.Active.Any(g => g.name == metodo && g.GetComponent<Button>() != null && !g.GetComponent<Button>().interactable))
+        {
+            Console.WriteLine(metodo + " is not interactable");
+            return;
+        }
         foreach (GameObject g in Host.Active)
         {
             foreach (MonoBehaviour b in Host.ComponentsOf(g).OfType<MonoBehaviour>())

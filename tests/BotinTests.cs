@@ -90,6 +90,12 @@ public class BotinTests : Partida
         Assert.Equal(3, EnPuntos(spawner.sectA));
         Assert.Equal(3, EnPuntos(spawner.sectD));
 
+        Nave.transform.position = GameObject.Find("Viaje 0").transform.position;
+        Jugar("press E", "wait 1.5");
+        Assert.Equal("tierradenadie", Host.Scene);
+        Assert.Equal(3, EnPuntos(Busca<objSpawner>("objSpawner").sectA));
+        Assert.InRange(EnPuntos(Busca<randomGenV2>("randomGenV2").spawns), 1, 8);
+
         Jugar("press Escape", "click gobacko", "wait 1.1");
         randomGenV2 gen = Busca<randomGenV2>("randomGenV2");
         Assert.InRange(EnPuntos(gen.spawns), 1, gen.spawns.Length - (int)(gen.spawns.Length * .2f));

@@ -89,7 +89,9 @@ public class MenuTests : Partida
     [Fact]
     public void ContinueBringsBackWhatWasSaved()
     {
-        Jugar("wait 4", "click NG", "wait 1", "click azar", "click carga", "wait 1");
+        Assert.Contains("CN is not interactable", Jugar("wait 4", "click CN", "wait 1"));
+        Assert.Equal("Menu", Host.Scene);
+        Jugar("click NG", "wait 1", "click azar", "click carga", "wait 1");
         Nave.dinero = 700;
         Nave.exp = 30;
         Nave.puntos = 5;
@@ -102,7 +104,7 @@ public class MenuTests : Partida
 
         Reiniciar();
         Jugar("wait 4");
-        Assert.True(Busca<Button>("continuar").interactable);
+        Assert.True(Busca<Button>("CN").interactable);
         Jugar("click CN", "wait 1");
 
         Assert.Equal("sectores", Host.Scene);

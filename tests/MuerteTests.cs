@@ -71,7 +71,7 @@ public class MuerteTests : Partida
         Nave.nivel = 6;
         Jugar("click allMoney true", "wait 0.1");
         Assert.False(Nave.allTog.isOn);
-        Jugar("click lvlTimesK true", "click repairDead", "wait 5");
+        Jugar("click lvlTimesK true", "wait 0.1", "click repairDead", "wait 5");
         Assert.Equal(500, Nave.dinero);
         Assert.Equal(1, Nave.left);
         Assert.Equal(2, Manager.deds);
@@ -92,7 +92,7 @@ public class MuerteTests : Partida
         Assert.True(Nave.ship.interactable);
         Jugar("set returnSPCount 1", "wait 0.1");
         Assert.False(Nave.ship.interactable);
-        Jugar("set returnSPCount 0.5", "click newShip", "wait 1");
+        Jugar("set returnSPCount 0.5", "wait 0.1", "click newShip", "wait 1");
         Assert.Equal("jugador", Host.Scene);
         Assert.False(Juego.camaraB.activeSelf);
 
@@ -139,7 +139,7 @@ public class MuerteTests : Partida
 
         Muere();
         Nave.transform.position = new Vector3(0, 0, 200);
-        Jugar("click lvlTimesK true", "click repairDead", "wait 0.3");
+        Jugar("click lvlTimesK true", "wait 0.1", "click repairDead", "wait 0.3");
         Assert.True(Vector3.Distance(camara.position, Nave.transform.position) > 100);
         Jugar("wait 5");
         Assert.InRange(Vector3.Distance(camara.position, Nave.transform.position + new Vector3(0, 30, 0)), 0, 1);

@@ -83,7 +83,9 @@ public class ViajeTests : Partida
 
         Cruza("Viaje 0");
         Assert.True(flecha.flecha.activeSelf);
-        Vector3 haciaCasa = GameObject.Find("Viaje 1").transform.position - flecha.transform.position;
+        Nave.transform.position = new Vector3(10, 0, -10);
+        Jugar("wait 0.1");
+        Vector3 haciaCasa = GameObject.Find("Viaje 1").transform.position - Nave.transform.position;
         Assert.True(Vector3.Angle(flecha.transform.forward, haciaCasa) < 1);
     }
 }
