@@ -86,10 +86,10 @@ public class Nave2 : MonoBehaviour
             car.GetComponent<Bases>().enBase = false;
             manager.restart = false;
         }
-        // A loaded ship keeps its saved health, level and points, and gets what each spent point's
-        // more* gives; the radar range is the one loadMe sets.
         else
         {
+            // A loaded ship keeps its saved health, level and points, and gets what each spent
+            // point's more* gives; the radar range is the one loadMe sets.
             player.vida = manager.vida;
             player.vidaMax = manager.vidaMax;
             player.exp = manager.exp;
