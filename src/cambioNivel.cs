@@ -118,7 +118,9 @@ public class cambioNivel : MonoBehaviour
         if(!GameObject.Find("Camara B").GetComponent<Bases>().enBase)
         {
             // manager.last is set before the fade, and sectorActual changes only after 0.25 s, so
-            // the whole swap happens while the screen is fading.
+            // the whole swap happens while the screen is fading. dentro is cleared so a second key
+            // release during the fade starts no second trip.
+            dentro = false;
             manager.last = manager.sectorActual;
             fade.GetComponent<Animation>().Play("fullFade");
             yield return new WaitForSeconds(.25f);

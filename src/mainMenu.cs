@@ -58,6 +58,7 @@ public class mainMenu : MonoBehaviour
             }
         }
         res.AddOptions(options);
+        res.value = act;
 
     }
 

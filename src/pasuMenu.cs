@@ -52,6 +52,7 @@ public class pasuMenu : MonoBehaviour {
 			}
 		}
 		res.AddOptions(cosot);
+		res.value = act;
 
 		if(manager.starnest){ star.isOn = true; }
 		else{ star.isOn = false; }

@@ -127,6 +127,7 @@ namespace UnityEngine.UI
     public class Dropdown : Behaviour
     {
         public List<string> options = new List<string>();
+        public int value;
         public void ClearOptions() => options.Clear();
         public void AddOptions(List<string> o) => options.AddRange(o);
     }
