@@ -101,8 +101,8 @@ public class Enemigo : MonoBehaviour {
         {
             manager = GameObject.Find("Player").GetComponent<manager>();
             player = GameObject.Find("Jugador").transform;
-            play = GameObject.Find("Jugador").transform.GetComponent<Jugador>();
-            car = GameObject.Find("Camara B").transform.GetComponent<Character>();
+            play = GameObject.Find("Jugador").GetComponent<Jugador>();
+            car = GameObject.Find("Camara B").GetComponent<Character>();
             sun = GameObject.Find("Sol").transform;
             jugador = GameObject.Find("Jugador");
             coso = GameObject.Find("Camara B").GetComponent<Bases>();

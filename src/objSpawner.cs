@@ -29,7 +29,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 				// The check is <=, so a count can pass its cap by up to one prefab's worth. For
 				// example, a count of 9 against a cap of 10 can still add 4, reaching 13.
 				if(cants[mat] <= topesB[mat]){
-					GameObject ast = Instantiate(objetos[random], sectA[i].GetComponent<Transform>().position, sectA[i].GetComponent<Transform>().rotation);
+					GameObject ast = Instantiate(objetos[random], sectA[i].position, sectA[i].rotation);
 					// Prefab 0 is never given a material. Only prefabs above 0 are expected to
 					// carry a multAst component.
 					if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
@@ -47,7 +47,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesM[mat]){
-						GameObject ast = Instantiate(objetos[random], sectA[i].GetComponent<Transform>().position, sectA[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectA[i].position, sectA[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -60,7 +60,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesA[mat]){
-						GameObject ast = Instantiate(objetos[random], sectA[i].GetComponent<Transform>().position, sectA[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectA[i].position, sectA[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -71,7 +71,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesA[mat]){
-						GameObject ast = Instantiate(objetos[random], sectA[i].GetComponent<Transform>().position, sectA[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectA[i].position, sectA[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -92,7 +92,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 				if(myRandom >= 90){ random = Random.Range(4, 5); }
 				mat = Random.Range(0, 7);
 				if(cants[mat] <= topesB[mat]){
-					GameObject ast = Instantiate(objetos[random], sectB[i].GetComponent<Transform>().position, sectB[i].GetComponent<Transform>().rotation);
+					GameObject ast = Instantiate(objetos[random], sectB[i].position, sectB[i].rotation);
 					if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 					cants[mat] += random;
 					tope[mat] += 1;
@@ -102,7 +102,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesM[mat]){
-						GameObject ast = Instantiate(objetos[random], sectB[i].GetComponent<Transform>().position, sectB[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectB[i].position, sectB[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -113,7 +113,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesA[mat]){
-						GameObject ast = Instantiate(objetos[random], sectB[i].GetComponent<Transform>().position, sectB[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectB[i].position, sectB[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -124,7 +124,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesA[mat]){
-						GameObject ast = Instantiate(objetos[random], sectB[i].GetComponent<Transform>().position, sectB[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectB[i].position, sectB[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -143,7 +143,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 				if(myRandom >= 90){ random = Random.Range(4, 5); }
 				mat = Random.Range(0, 7);
 				if(cants[mat] <= topesB[mat]){
-					GameObject ast = Instantiate(objetos[random], sectC[i].GetComponent<Transform>().position, sectC[i].GetComponent<Transform>().rotation);
+					GameObject ast = Instantiate(objetos[random], sectC[i].position, sectC[i].rotation);
 					if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 					cants[mat] += random;
 					tope[mat] += 1;
@@ -153,7 +153,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesM[mat]){
-						GameObject ast = Instantiate(objetos[random], sectC[i].GetComponent<Transform>().position, sectC[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectC[i].position, sectC[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -164,7 +164,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesA[mat]){
-						GameObject ast = Instantiate(objetos[random], sectC[i].GetComponent<Transform>().position, sectC[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectC[i].position, sectC[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -175,7 +175,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesA[mat]){
-						GameObject ast = Instantiate(objetos[random], sectC[i].GetComponent<Transform>().position, sectC[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectC[i].position, sectC[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -194,7 +194,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 				if(myRandom >= 90){ random = Random.Range(4, 5); }
 				mat = Random.Range(0, 7);
 				if(cants[mat] <= topesB[mat]){
-					GameObject ast = Instantiate(objetos[random], sectD[i].GetComponent<Transform>().position, sectD[i].GetComponent<Transform>().rotation);
+					GameObject ast = Instantiate(objetos[random], sectD[i].position, sectD[i].rotation);
 					if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 					cants[mat] += random;
 					tope[mat] += 1;
@@ -204,7 +204,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesM[mat]){
-						GameObject ast = Instantiate(objetos[random], sectD[i].GetComponent<Transform>().position, sectD[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectD[i].position, sectD[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -215,7 +215,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesA[mat]){
-						GameObject ast = Instantiate(objetos[random], sectD[i].GetComponent<Transform>().position, sectD[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectD[i].position, sectD[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;
@@ -226,7 +226,7 @@ using UnityEngine; using System.Collections; public class objSpawner : MonoBehav
 					random = Random.Range(0, objetos.Length);
 					mat = Random.Range(0, 7);
 					if(cants[mat] <= topesA[mat]){
-						GameObject ast = Instantiate(objetos[random], sectD[i].GetComponent<Transform>().position, sectD[i].GetComponent<Transform>().rotation);
+						GameObject ast = Instantiate(objetos[random], sectD[i].position, sectD[i].rotation);
 						if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 						cants[mat] += random;
 						tope[mat] += 1;

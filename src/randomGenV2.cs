@@ -36,7 +36,7 @@ using UnityEngine; using System.Collections; public class randomGenV2 : MonoBeha
 			int mat = Random.Range(0, 7);
 			if(cants[mat] < limites[mat]){
 				spawnCheck[dest] = true;
-				GameObject ast = Instantiate(objetos[random], spawns[dest].GetComponent<Transform>().position, spawns[dest].GetComponent<Transform>().rotation);
+				GameObject ast = Instantiate(objetos[random], spawns[dest].position, spawns[dest].rotation);
 				if(random != 0){ ast.GetComponent<multAst>().mat = mat; }
 				cants[mat] += random;
 			}
