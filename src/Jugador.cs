@@ -296,9 +296,7 @@ public class Jugador : MonoBehaviour
         float fixea = (vidaMax - vida) / random;
         for (int i = 0; i < random; i++)
         {
-            float vidaAdd = fixea;
-            
-            vida += vidaAdd;
+            vida += fixea;
             int random2 = Random.Range(0, fix.Length);
             GetComponent<AudioSource>().PlayOneShot(fix[random2]);
             yield return new WaitForSeconds(0.8f);
