@@ -213,8 +213,8 @@ public class Enemigo : MonoBehaviour {
             int randomizar = Random.Range(1, 3);
             for (int i = 0; i < randomizar; i++)
             {
-                int grows = Random.Range(0, loot.Length);
-                clone = Instantiate(loot[grows], this.transform.position, this.transform.rotation);
+                int cual = Random.Range(0, loot.Length);
+                clone = Instantiate(loot[cual], this.transform.position, this.transform.rotation);
                 clone.GetComponent<Rigidbody>().AddForce(clone.transform.forward * Random.Range(5, 10));
             }
             GameObject.Find("Player").GetComponent<manager>().expGet += exp;

@@ -227,10 +227,10 @@ public class Jugador : MonoBehaviour
         manager.sectorActual = manager.home;
         SceneManager.LoadScene("sectores");
         manager.textoNivel.SetActive(false);
-        StartCoroutine(cosoEse());
+        StartCoroutine(repararNave());
     }
 
-    private IEnumerator cosoEse()
+    private IEnumerator repararNave()
     {
         // The short wait lets the scene load before objects in it are looked up.
         yield return new WaitForSeconds(0.1f);

@@ -38,11 +38,11 @@ public class pasuMenu : MonoBehaviour {
 		reses = Screen.resolutions;
 		res.ClearOptions();
 
-		List<string> cosot = new List<string>();
+		List<string> options = new List<string>();
 
 		for(int i = 0; i < reses.Length; i++){
-			string chorrada = reses[i].width + " x " + reses[i].height;
-			cosot.Add(chorrada);
+			string option = reses[i].width + " x " + reses[i].height;
+			options.Add(option);
 			// act records the index of the current screen resolution within the list. It stays 0
 			// when the current size is not among the listed modes.
 			if(reses[i].width == Screen.currentResolution.width){
@@ -51,7 +51,7 @@ public class pasuMenu : MonoBehaviour {
 				}
 			}
 		}
-		res.AddOptions(cosot);
+		res.AddOptions(options);
 		res.value = act;
 
 		if(manager.starnest){ star.isOn = true; }
